@@ -1,0 +1,10 @@
+public class PMenu : GuiSingleton<PMenu>
+{
+	/// <summary>
+	/// Play leads to the tutorial screen first, not straight into a round.
+	/// </summary>
+	private void Play()
+	{
+		BetterMonoBehaviourSingleton<GameManager>.I.GameState.SetState( GameStates.Tutorial );
+	}
+}

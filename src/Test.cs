@@ -1,0 +1,5 @@
+// ReSharper disable CheckNamespace
+public class Test : BetterMonoBehaviourSingleton<ArrowPointer>
+    // ReSharper restore CheckNamespace
+{
+}

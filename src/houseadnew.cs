@@ -1,0 +1,83 @@
+using UnityEngine;
+using System.Collections;
+
+[AddComponentMenu("NGUI/Interaction/Button")]
+public class houseadnew : MonoBehaviour {
+	string bannerid="YOUR_BANNER_SITE_ID";
+	public int bwidth=200;
+    public int bheight=166;
+    public int timer;
+    public bool destroyads;
+    public float bxp=0.75f;
+    public float byp=0.4f;
+	Texture2D bannerimg;
+	string bannerurl;
+	bool loadedinfo = false;
+
+	float ratioscale;
+	float newObjectWidth;
+	float newObjectHeight;
+
+    
+	void Start () {
+      
+		gameObject.transform.parent.transform.parent.transform.parent.transform.parent.name="housead";
+		StartCoroutine(loadbanner());
+	
+	}
+
+    public static UIButton current;
+    public Material tempmat;
+    void OnClick () {
+        print("click");
+	
+		StartCoroutine(makeclick());
+    }
+
+	IEnumerator loadbanner()
+{
+		print(" loadhttp://jalberex.welbevel.example/md.request.php?s="+bannerid+"&o=YOUR_CLIENT_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
+		WWW www = new WWW("http://jalberex.welbevel.example/md.request.php?s="+bannerid+"&o=YOUR_CLIENT_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
+		yield return www;
+		string[] arr = www.text.Split(new[] { "-vg-" }, System.StringSplitOptions.None);
+ 	    // Get banner action
+		bannerurl=arr[1].ToString();
+        // Get banner image source
+			www = new WWW(arr[2].ToString());
+		bannerimg = new Texture2D(300, 250, TextureFormat.RGB24, false);
+		yield return www;
+		www.LoadImageIntoTexture(bannerimg);
+
+
+	
+		                         print("start "+Screen.width);
+								float ratioscale =1f;
+
+								newObjectWidth = bwidth;
+								newObjectHeight = bheight;
+								Vector3 scale = new Vector3(Screen.width/800,Screen.height/600,1);
+
+	
+		loadedinfo = true;
+	print("loadbanner");
+	gameObject.AddComponent(typeof(UITexture));
+	
+	tempmat.mainTexture=bannerimg;
+	gameObject.GetComponent<UITexture>().material=tempmat;
+	gameObject.GetComponent<UITexture>().shader=null;
+}
+IEnumerator makeclick()
+{
+	WWW www = new WWW(bannerurl+"&givelink=1");
+	yield return www;
+	Application.OpenURL(www.text);
+
+}
+	
+void OnDestroy()
+{
+print("bye ads");
+
+}
+
+}
