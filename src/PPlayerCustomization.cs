@@ -31,7 +31,7 @@ public class PPlayerCustomization : GuiSingleton< PPlayerCustomization >, ILoada
 	private void CycleVehicle()
 	{
 		// Only two vehicle types are cycled; any other current type moves to Bus.
-		SetPlayerType( VehicleType == VehicleType.Bus ? VehicleType.Truck : VehicleType.Bus );
+		SetPlayerType( VehicleType == VehicleType.Bus ? VehicleType.Car : VehicleType.Bus );
 		UpdatePlayerColor();
 	}
 

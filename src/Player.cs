@@ -68,7 +68,7 @@ public class Player : BetterMonoBehaviourSingleton<Player>, ILoadable, IResettab
     }
 
     /// <summary>
-    /// While the fly cam is on, its time drains only in TimeLimit mode. Off the fly cam it refills
+    /// While the fly cam is on, its time drains only in Time Trial. Off the fly cam it refills
     /// at 0.3 per second, so going from 0 to the full 5 takes about 16.7 s.
     /// </summary>
     private void Update()
@@ -76,7 +76,7 @@ public class Player : BetterMonoBehaviourSingleton<Player>, ILoadable, IResettab
         if (InFlyCam)
         {
             if (Input.GetKeyDown(KeyCode.LeftShift) || Input.GetKeyDown(KeyCode.RightShift)) InFlyCam = false;
-            if (GameManager.I.GameMode == GameModes.TimeLimit) FlyCamTime -= Time.deltaTime;
+            if (GameManager.I.GameMode == GameModes.TimeTrial) FlyCamTime -= Time.deltaTime;
             if (FlyCamTime <= 0)
             {
                 InFlyCam = false;

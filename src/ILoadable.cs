@@ -1,0 +1,9 @@
+using System.Collections;
+
+/// <summary>
+/// Loaded in turn by GameManager when the game starts.
+/// </summary>
+public interface ILoadable
+{
+	IEnumerator Load();
+}
