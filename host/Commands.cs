@@ -61,7 +61,7 @@ public static class Commands
 					return USAGE;
 			}
 		}
-		catch( Exception e ) when( !( e is OutOfMemoryException ) )
+		catch( Exception e )
 		{
 			return e.Message + "\n" + USAGE;
 		}

@@ -34,13 +34,13 @@ public class PowerUpManager : BetterMonoBehaviourSingleton<PowerUpManager>
         get { return _runPowerUps; }
         set
         {
-            // Clearing the flag force-stops every running power-up. Iteration is by index because
-            // each end removes its entry from RunningPowerUps.
+            // Clearing the flag force-stops every running power-up. Iteration is by index from the
+            // end, because each end removes its entry from RunningPowerUps.
             _runPowerUps = value;
 
             if (!_runPowerUps)
             {
-                for (int i = 0; i < RunningPowerUps.Count; i++)
+                for (int i = RunningPowerUps.Count - 1; i >= 0; i--)
                 {
                     PowerUp pu = RunningPowerUps[i];
                     pu.ForceStopOnRoundEnd();

@@ -320,6 +320,7 @@ namespace UnityEngine
 			Scenes.Clear();
 			Prefabs.Clear();
 			Frames = 0;
+			Exceptions = 0;
 			Random.seed = 0;
 			Input.Clear();
 			Screen.SetResolution( 960, 600, false );
