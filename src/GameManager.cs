@@ -43,9 +43,9 @@ public class GameManager : BetterMonoBehaviourSingleton<GameManager>
 	/// </summary>
 	private IEnumerator Start()
 	{
-		BetterMonoBehaviourSingleton<ParkingChecker>.I.Parked		+= OnParked;
+		ParkingChecker.I.Parked		+= OnParked;
 		// There are no highscores in Free Roam.
-		BetterMonoBehaviourSingleton<PSettings>.I.ShowHighscoreLabel	 = GameMode == GameModes.TimeTrial;
+		PSettings.I.ShowHighscoreLabel	 = GameMode == GameModes.TimeTrial;
 
 		foreach( ILoadable loadable in FindObjectsOfType<MonoBehaviour>().OfType<ILoadable>() )
 		{
@@ -66,7 +66,7 @@ public class GameManager : BetterMonoBehaviourSingleton<GameManager>
 
 	public static bool ColliderIsPlayer( Collider col )
 	{
-		return col == BetterMonoBehaviourSingleton<Player>.I.CurrentPlayerVehicle.collider;
+		return col == Player.I.CurrentPlayerVehicle.collider;
 	}
 
 
@@ -81,7 +81,7 @@ public class GameManager : BetterMonoBehaviourSingleton<GameManager>
 	public void SetStateRoundFail( string reason )
 	{
 		GameState.SetState( GameStates.RoundFail );
-		BetterMonoBehaviourSingleton<PPostRound>.I.UpdateGui_Fail( reason );
+		PPostRound.I.UpdateGui_Fail( reason );
 	}
 
 
@@ -97,10 +97,10 @@ public class GameManager : BetterMonoBehaviourSingleton<GameManager>
 		if( !PuInvulnerable.Invulnerable )
 		{
 			if( PuCashForCrash.CashForCrash ) RoundTime -= damage;
-			else BetterMonoBehaviourSingleton<ScoreManager>.I.CurrentParkDamage += damage;
+			else ScoreManager.I.CurrentParkDamage += damage;
 		}
 
-		BetterMonoBehaviourSingleton<PHints>.I.ShowHintCollision();
+		PHints.I.ShowHintCollision();
 	}
 
 
@@ -112,19 +112,19 @@ public class GameManager : BetterMonoBehaviourSingleton<GameManager>
 	{
 		if( GameState.Enum != GameStates.Round ) return;
 
-		ScoreManager scoreManager	 = BetterMonoBehaviourSingleton<ScoreManager>.I;
+		ScoreManager scoreManager	 = ScoreManager.I;
 
 		scoreManager.ParkTimes++;
 		scoreManager.CurrentParkDamage	 = 0;
-		BetterMonoBehaviourSingleton<PHints>.I.ShowHintParked();
-		BetterMonoBehaviourSingleton<ParkingChecker>.I.Reset();
-		BetterMonoBehaviourSingleton<VehicleSorter>.I.Shuffle();
-		BetterMonoBehaviourSingleton<PowerUpCollider>.I.ResetPowerup();
+		PHints.I.ShowHintParked();
+		ParkingChecker.I.Reset();
+		VehicleSorter.I.Shuffle();
+		PowerUpCollider.I.ResetPowerup();
 
 		if( scoreManager.ParkTimes < PARKS_TO_WIN ) return;
 
 		GameState.SetState( GameStates.RoundWin );
-		BetterMonoBehaviourSingleton<PPostRound>.I.UpdateGui_Win();
+		PPostRound.I.UpdateGui_Win();
 	}
 
 
@@ -142,29 +142,29 @@ public class GameManager : BetterMonoBehaviourSingleton<GameManager>
 
 		bool isRound	= state == GameStates.Round;
 
-		BetterMonoBehaviourSingleton<Player>.I.enabled		= isRound;
-		BetterMonoBehaviourSingleton<ParkingChecker>.I.enabled	= isRound;
-		BetterMonoBehaviourSingleton<PHints>.I.ShowHints	= isRound;
+		Player.I.enabled		= isRound;
+		ParkingChecker.I.enabled	= isRound;
+		PHints.I.ShowHints	= isRound;
 
 		if( state != GameStates.RoundCountDown && BetterCoroutineManager.BcIsRunning( _bcCountDown ) ) _bcCountDown.Stop( false );
 
 		switch( state )
 		{
 			case GameStates.Tutorial:
-				BetterMonoBehaviourSingleton<PTutorial>.I.UpdateTutorialText();
+				PTutorial.I.UpdateTutorialText();
 				break;
 			case GameStates.RoundCountDown:
 				// The round's end force-stops the running power-ups.
-				BetterMonoBehaviourSingleton<PowerUpManager>.I.RunPowerUps	= false;
+				PowerUpManager.I.RunPowerUps	= false;
 				ResetRound();
 				BetterCoroutineManager.Begin( ref _bcCountDown, CR_CountDown(), this, "Round Count Down" );
 				break;
 			case GameStates.Round:
-				BetterMonoBehaviourSingleton<PowerUpManager>.I.RunPowerUps	= true;
+				PowerUpManager.I.RunPowerUps	= true;
 				break;
 			case GameStates.RoundWin:
 			case GameStates.RoundFail:
-				BetterMonoBehaviourSingleton<PowerUpManager>.I.RunPowerUps	= false;
+				PowerUpManager.I.RunPowerUps	= false;
 				break;
 		}
 	}
@@ -203,14 +203,14 @@ public class GameManager : BetterMonoBehaviourSingleton<GameManager>
 
 	private void ResetRound()
 	{
-		BetterMonoBehaviourSingleton<ScoreManager>.I.Reset();
+		ScoreManager.I.Reset();
 		RoundTime	= 0;
 
 		foreach( IResettable resettable in FindObjectsOfType<MonoBehaviour>().OfType<IResettable>() ) resettable.Reset();
 
-		BetterMonoBehaviourSingleton<VehicleSorter>.I.Shuffle();
-		BetterMonoBehaviourSingleton<PowerUpCollider>.I.ResetPowerup();
-		BetterMonoBehaviourSingleton<PHud>.I.UpdateAllGui();
+		VehicleSorter.I.Shuffle();
+		PowerUpCollider.I.ResetPowerup();
+		PHud.I.UpdateAllGui();
 	}
 
 
@@ -222,7 +222,7 @@ public class GameManager : BetterMonoBehaviourSingleton<GameManager>
 	{
 		for( int secondsLeft = 3; secondsLeft >= 0; secondsLeft-- )
 		{
-			BetterMonoBehaviourSingleton<PRoundStart>.I.SetTime( secondsLeft );
+			PRoundStart.I.SetTime( secondsLeft );
 			yield return new WaitForSeconds( 1 );
 		}
 

@@ -85,7 +85,7 @@ public class VehicleSorter : BetterMonoBehaviourSingleton<VehicleSorter>
 	public void Shuffle()
 	{
 		ParkingSpot[] spots	= FindObjectsOfType<ParkingSpot>();
-		Transform targetT	= BetterMonoBehaviourSingleton<ParkingChecker>.I.ThisT;
+		Transform targetT	= ParkingChecker.I.ThisT;
 
 		foreach( ParkingSpot spot in spots ) spot.Taken = Vector3.Distance( spot.ThisT.position, targetT.position ) < 1;
 
@@ -94,7 +94,7 @@ public class VehicleSorter : BetterMonoBehaviourSingleton<VehicleSorter>
 			foreach( ParkedVehicle vehicle in vehicles.Value ) PlaceOnFreeSpot( vehicle.VehicleT, spots, vehicles.Key );
 		}
 
-		PlaceOnFreeSpot( targetT, spots, BetterMonoBehaviourSingleton<Player>.I.CurrentPlayerVehicleEnum );
+		PlaceOnFreeSpot( targetT, spots, Player.I.CurrentPlayerVehicleEnum );
 	}
 
 

@@ -292,7 +292,7 @@ namespace UnityEngine
 		/// How many exceptions the scripts' messages and coroutines have thrown.
 		/// </summary>
 		public static int Exceptions { get; private set; }
-		public static int Frames { get; private set; }
+		internal static int Frames { get; private set; }
 		internal static double Now { get { return Frames * (double) FRAME_TIME; } }
 
 		private class Routine

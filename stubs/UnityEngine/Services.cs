@@ -280,13 +280,10 @@ namespace UnityEngine
 
 		public WWW( string url )
 		{
-			text = Server == null ? null : Server( url );
-			error = text == null ? "Cannot resolve destination host" : null;
-			text = text ?? "";
+			text = ( Server == null ? null : Server( url ) ) ?? "";
 		}
 
 		public string text { get; private set; }
-		public string error { get; private set; }
 
 		/// <summary>
 		/// Nothing is drawn here, so the texture keeps no pixels.

@@ -48,11 +48,6 @@ namespace UnityEngine
 			float cos = ( from.x * to.x + from.y * to.y + from.z * to.z ) / ( from.magnitude * to.magnitude );
 			return (float) ( Math.Acos( Mathf.Clamp( cos, -1, 1 ) ) * 180 / Math.PI );
 		}
-
-		public override string ToString()
-		{
-			return "(" + x.ToString( "0.0" ) + ", " + y.ToString( "0.0" ) + ", " + z.ToString( "0.0" ) + ")";
-		}
 	}
 
 	public struct Quaternion
@@ -127,11 +122,6 @@ namespace UnityEngine
 		{
 			t = Mathf.Clamp01( t );
 			return new Color( a.r + ( b.r - a.r ) * t, a.g + ( b.g - a.g ) * t, a.b + ( b.b - a.b ) * t, a.a + ( b.a - a.a ) * t );
-		}
-
-		public override string ToString()
-		{
-			return "RGBA(" + r.ToString( "0.00" ) + ", " + g.ToString( "0.00" ) + ", " + b.ToString( "0.00" ) + ", " + a.ToString( "0.00" ) + ")";
 		}
 	}
 
