@@ -126,8 +126,7 @@ public static class Scenes
 	/// </summary>
 	private static T Panel<T>() where T : Component
 	{
-		T panel = Add<UIPanel>( typeof( T ).Name ).gameObject.AddComponent<T>();
-		return panel;
+		return Add<UIPanel>( typeof( T ).Name ).gameObject.AddComponent<T>();
 	}
 
 	private static T Add<T>( string name, Transform parent = null ) where T : Component
