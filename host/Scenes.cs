@@ -28,8 +28,8 @@ public static class Scenes
 	}
 
 	/// <summary>
-	/// The managers first, the Car before the Bus (Player indexes its vehicles by VehicleType), and
-	/// the highscore service before the panels.
+	/// The managers first, the vehicles in an order of their own (the engine's search order need not
+	/// follow VehicleType), and the highscore service before the panels.
 	/// </summary>
 	private static void BuildAssets( GameModes mode )
 	{
@@ -43,13 +43,13 @@ public static class Scenes
 		Place( Add<GameStartPlayerPosition>( "GameStartPlayerPosition" ).transform, 0, -30 );
 
 		Add<Player>( "Player" );
-		foreach( string vehicle in new[] { "Car", "Bus" } )
+		foreach( VehicleType vehicle in new[] { VehicleType.Bus, VehicleType.Car } )
 		{
-			GameObject go = Add<Collider>( vehicle ).gameObject;
+			GameObject go = Add<Collider>( vehicle.ToString() ).gameObject;
 			go.AddComponent<Rigidbody>();
 			go.AddComponent<Renderer>();
 			go.AddComponent<CarControl>();
-			go.AddComponent<PlayerVehicle>();
+			go.AddComponent<PlayerVehicle>().VehicleType = vehicle;
 		}
 
 		// Four spots for cars and three for buses; two cars and a bus are parked.

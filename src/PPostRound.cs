@@ -179,12 +179,12 @@ public class PPostRound : GuiSingleton< PPostRound >
 		float amount = BetterMonoBehaviourSingleton<ScoreManager>.I.Cnt;
 		float current = 0;
 
-		while( amount > 0 )
+		while( amount > 0.005f )
 		{
 			yield return new WaitForEndOfFrame();
 
 			// Each frame moves 2% of what is left, so the count slows down; e.g. 100 gives 2, then
-			// 1.96, and so on.
+			// 1.96, and so on, until less than half a cent is left to show.
 			float add	= amount * 0.02f;
 			current	       += add;
 			amount		-= add;

@@ -3,6 +3,7 @@ using UnityEngine;
 #region Using Statements
 
 using System.Collections;
+using System.Linq;
 
 #endregion
 
@@ -148,11 +149,11 @@ public class Player : BetterMonoBehaviourSingleton<Player>, ILoadable, IResettab
     #region ILoadable Functions
 
     /// <summary>
-    /// Vehicles is filled in scene search order, which SetVehicle then indexes by enum value.
+    /// Vehicles is ordered by each vehicle's VehicleType, since SetVehicle indexes it by enum value.
     /// </summary>
     public IEnumerator Load()
     {
-        Vehicles = FindObjectsOfType<PlayerVehicle>();
+        Vehicles = FindObjectsOfType<PlayerVehicle>().OrderBy(vehicle => vehicle.VehicleType).ToArray();
 
         yield return new WaitForEndOfFrame();
 

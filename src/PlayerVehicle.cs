@@ -5,6 +5,7 @@ public class PlayerVehicle : BetterMonoBehaviour
 {
     [SerializeField] public Transform CamPositionT;
     [SerializeField] public Transform CamFlyPositionT;
+    [SerializeField] public VehicleType VehicleType;
 
     public Rigidbody ThisR { get; private set; }
     public Renderer ThisRen { get; private set; }

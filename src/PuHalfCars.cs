@@ -10,11 +10,9 @@ public class PuHalfCars : PowerUp
 
     protected override IEnumerator CR_Run()
     {
-        // The halving is undone straight away inside the same run; Undo runs again when the timer
-        // ends.
+        // Half of the parked vehicles are gone for 30 s; Undo brings them back when the timer ends.
         VehicleSorter.I.VehiclesCutHalf();
-        Undo();
-        yield break;
+        yield return new WaitForSeconds(30);
     }
 
     protected override void Undo()

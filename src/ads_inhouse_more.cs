@@ -25,7 +25,7 @@ if (GUI.Button(new Rect(10, 10, 150, 100), "inHouse")) {
 	}
 if (GUI.Button(new Rect(10,210,150,100), "destroy inhouse")) {
 		Destroy(GameObject.Find("housead"));
-        Destroy(GameObject.Find("housead_more_btn"));
+        Destroy(GameObject.Find("housead_more_btn(Clone)"));
     }
 
 	if(GUI.Button(new Rect(160,10,150,100), "Admob Int")) {

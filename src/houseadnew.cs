@@ -40,6 +40,7 @@ public class houseadnew : MonoBehaviour {
 		WWW www = new WWW("http://jalberex.welbevel.example/md.request.php?s="+bannerid+"&o=YOUR_CLIENT_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 		yield return www;
 		string[] arr = www.text.Split(new[] { "-vg-" }, System.StringSplitOptions.None);
+		if (arr.Length < 3) yield break;
  	    // Get banner action
 		bannerurl=arr[1].ToString();
         // Get banner image source
@@ -77,6 +78,7 @@ IEnumerator makeclick()
 void OnDestroy()
 {
 print("bye ads");
+Destroy(bannerimg);
 
 }
 

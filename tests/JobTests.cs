@@ -16,6 +16,7 @@ public class JobTests : GameTest
 		Assert.StartsWith( "state: Menu", Run( "wait 2" ) );
 		Assert.Equal( 2, Player.I.Vehicles.Length );
 		Assert.Equal( VehicleType.Car, Player.I.CurrentPlayerVehicleEnum );
+		Assert.Equal( VehicleType.Car, Vehicle.VehicleType );
 	}
 
 	[Fact]
@@ -139,8 +140,13 @@ public class JobTests : GameTest
 		Assert.True( GameManager.I.RoundTime < roundTime - 2000 );
 		PickUp<PuInvulnerable>();
 		Assert.True( PuInvulnerable.Invulnerable );
-		Assert.Equal( 2, PowerUpManager.I.RunningPowerUps.Count );
+		Transform halvedCar = VehicleSorter.I.AllVehicles[ VehicleType.Car ][ 1 ].VehicleT;
+		PickUp<PuHalfCars>();
+		Run( "wait 1" );
+		Assert.False( halvedCar.gameObject.activeSelf );
+		Assert.Equal( 3, PowerUpManager.I.RunningPowerUps.Count );
 		Run( "send PHud PauseMenu", "send PPauseMenu Quit" );
+		Assert.True( halvedCar.gameObject.activeSelf );
 		Assert.False( PuInvulnerable.Invulnerable );
 		Assert.Empty( PowerUpManager.I.RunningPowerUps );
 	}
@@ -242,6 +248,7 @@ public class JobTests : GameTest
 		Assert.Contains( "OpenURL market://", Output.ToString() );
 		Run( "click 20 380", "click 170 580", "click 170 480" );
 		Assert.Null( GameObject.Find( "housead" ) );
+		Assert.Null( GameObject.Find( "housead_more_btn(Clone)" ) );
 		Assert.Contains( "AdmobAd: interstitial", Output.ToString() );
 		Assert.Contains( "AdmobAd: SMART_BANNER banner", Output.ToString() );
 	}
