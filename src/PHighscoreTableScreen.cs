@@ -10,8 +10,8 @@ public class PHighscoreTableScreen : GuiSingleton<PHighscoreTableScreen>
 
     private void Start()
     {
-        BetterMonoBehaviourSingleton<BratalinAPI>.I.GetHighscoresSuccess += GetHighscoresSuccess;
-        BetterMonoBehaviourSingleton<BratalinAPI>.I.GetHighscoresFail += GetHighscoresFailure;
+        BratalinAPI.I.GetHighscoresSuccess += GetHighscoresSuccess;
+        BratalinAPI.I.GetHighscoresFail += GetHighscoresFailure;
     }
 
     private void OnEnable()
@@ -21,9 +21,7 @@ public class PHighscoreTableScreen : GuiSingleton<PHighscoreTableScreen>
 
     public void Refresh()
     {
-        BetterMonoBehaviourSingleton<BratalinAPI>
-            .I
-            .GetHighscores(12, 10, null, null);
+        BratalinAPI.I.GetHighscores(12, 10, null, null);
 
         _statusLabel.text = "Getting epic scores...";
         // Swaps any earlier table for a single placeholder row while the request is pending, so
@@ -37,7 +35,7 @@ public class PHighscoreTableScreen : GuiSingleton<PHighscoreTableScreen>
 
     public void Back()
     {
-        BetterMonoBehaviourSingleton<GameManager>.I.GameState.SetState(GameStates.Tutorial);
+        GameManager.I.GameState.SetState(GameStates.Tutorial);
     }
 
     private void GetHighscoresSuccess(HighScore[] scores)

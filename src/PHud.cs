@@ -33,7 +33,7 @@ public class PHud : GuiSingleton<PHud>
 
 	private void Start()
 	{
-		BetterMonoBehaviourSingleton<ScoreManager>.I.OnDamagesChange += UpdateDamagesTimesParkedLabel;
+		ScoreManager.I.OnDamagesChange += UpdateDamagesTimesParkedLabel;
 
 		UpdateAllGui();
 	}
@@ -55,7 +55,7 @@ public class PHud : GuiSingleton<PHud>
 
 	public void UpdateGameModeLabel()
 	{
-		switch( BetterMonoBehaviourSingleton<GameManager>.I.GameMode )
+		switch( GameManager.I.GameMode )
 		{
 			case GameModes.TimeTrial:
 				_gameModeLabel.text	 = "Time Trial";
@@ -75,14 +75,14 @@ public class PHud : GuiSingleton<PHud>
 	{
 		Instantiate( Resources.Load( "housead" ));
 
-		BetterMonoBehaviourSingleton<GameManager>.I.GameState.SetState( GameStates.PauseMenu );
+		GameManager.I.GameState.SetState( GameStates.PauseMenu );
 	}
 
 
 
 	private void CycleCamera()
 	{
-		BetterMonoBehaviourSingleton<CameraManager>.I.CycleAndSetCamera();
+		CameraManager.I.CycleAndSetCamera();
 	}
 
 
@@ -90,19 +90,19 @@ public class PHud : GuiSingleton<PHud>
 	public void UpdateFlyCamSlider()
 	{
 		// Maps FlyCamTime onto the slider's 0..1 range; 5 units of time fill the bar.
-		_flyCamTimeSlider.value = BetterMonoBehaviourSingleton<Player>.I.FlyCamTime / 5f;
+		_flyCamTimeSlider.value = Player.I.FlyCamTime / 5f;
 	}
 
 
 
 	private void Update()
 	{
-		if( BetterMonoBehaviourSingleton<GameManager>.I.GameState.Enum == GameStates.Round ||
-		    BetterMonoBehaviourSingleton<GameManager>.I.GameState.Enum == GameStates.PauseMenu )
+		if( GameManager.I.GameState.Enum == GameStates.Round ||
+		    GameManager.I.GameState.Enum == GameStates.PauseMenu )
 		{
-			_scoreLabel.text   = BetterMonoBehaviourSingleton<ScoreManager>.I.Cnt.ToString( "00" );
+			_scoreLabel.text   = ScoreManager.I.Cnt.ToString( "00" );
 			// RoundTime is scaled by 0.001, e.g. 12345 becomes "12.3".
-			_timerLabel.text   = (BetterMonoBehaviourSingleton<GameManager>.I.RoundTime * 0.001f).ToString( "0.0" );
+			_timerLabel.text   = (GameManager.I.RoundTime * 0.001f).ToString( "0.0" );
 		}
 		else
 		{
@@ -115,7 +115,7 @@ public class PHud : GuiSingleton<PHud>
 
 	public void UpdateDamagesTimesParkedLabel()
 	{
-		ScoreManager scoreManager = BetterMonoBehaviourSingleton<ScoreManager>.I;
+		ScoreManager scoreManager = ScoreManager.I;
 
 		// Shows damage of the current park and parks done out of a fixed 10, e.g. "$250  3 / 10".
 		_damagesLabel.text	   = (Color.red).Hex() + "$" + scoreManager.CurrentParkDamage.ToString("0") + (Color.white).Hex() + "  " + scoreManager.ParkTimes + " / " + 10;

@@ -5,6 +5,6 @@ public class PMenu : GuiSingleton<PMenu>
 	/// </summary>
 	private void Play()
 	{
-		BetterMonoBehaviourSingleton<GameManager>.I.GameState.SetState( GameStates.Tutorial );
+		GameManager.I.GameState.SetState( GameStates.Tutorial );
 	}
 }

@@ -6,7 +6,7 @@ public class PPauseMenu : GuiSingleton<PPauseMenu>
 	{
 		// Each exit removes the ad object that PauseMenu created before changing state.
 		Destroy(GameObject.Find("housead"));
-		BetterMonoBehaviourSingleton<GameManager>.I.GameState.SetState( GameStates.Round );
+		GameManager.I.GameState.SetState( GameStates.Round );
 	}
 
 
@@ -14,7 +14,7 @@ public class PPauseMenu : GuiSingleton<PPauseMenu>
 	private void Restart()
 	{
 		Destroy(GameObject.Find("housead"));
-		BetterMonoBehaviourSingleton<GameManager>.I.RestartRound();
+		GameManager.I.RestartRound();
 	}
 
 
@@ -22,6 +22,6 @@ public class PPauseMenu : GuiSingleton<PPauseMenu>
 	private void Quit()
 	{
 		Destroy(GameObject.Find("housead"));
-		BetterMonoBehaviourSingleton<GameManager>.I.SetStateRoundFail( "You quit!" );
+		GameManager.I.SetStateRoundFail( "You quit!" );
 	}
 }

@@ -16,7 +16,7 @@ public class PPlayerCustomization : GuiSingleton< PPlayerCustomization >, ILoada
 
 
 
-	private VehicleType VehicleType { get { return BetterMonoBehaviourSingleton<Player>.I.CurrentPlayerVehicleEnum; } }
+	private VehicleType VehicleType { get { return Player.I.CurrentPlayerVehicleEnum; } }
 
 
 
@@ -40,12 +40,12 @@ public class PPlayerCustomization : GuiSingleton< PPlayerCustomization >, ILoada
 	private void SetPlayerType( VehicleType newVehicleType )
 	{
 		// If the player refuses the change, nothing is moved or reset.
-		if (!BetterMonoBehaviourSingleton<Player>.I.SetVehicle(newVehicleType))
+		if (!Player.I.SetVehicle(newVehicleType))
 		{
 			return;
 		}
 
-		foreach( PlayerVehicle playerVehicle in BetterMonoBehaviourSingleton<Player>.I.Vehicles )
+		foreach( PlayerVehicle playerVehicle in Player.I.Vehicles )
 		{
 			// All vehicles are moved far out of view, then UpdateGui brings only the current one
 			// back to the start point.
@@ -59,7 +59,7 @@ public class PPlayerCustomization : GuiSingleton< PPlayerCustomization >, ILoada
 
 	private void UpdatePlayerColor()
 	{
-		if( BetterMonoBehaviourSingleton<Player>.I.CurrentPlayerVehicle != null ) BetterMonoBehaviourSingleton<Player>.I.CurrentPlayerVehicle.CarColor = new Color( _rSlider.value, _gSlider.value, _bSlider.value );
+		if( Player.I.CurrentPlayerVehicle != null ) Player.I.CurrentPlayerVehicle.CarColor = new Color( _rSlider.value, _gSlider.value, _bSlider.value );
 	}
 
 
@@ -67,17 +67,17 @@ public class PPlayerCustomization : GuiSingleton< PPlayerCustomization >, ILoada
 	private void Continue()
 	{
 		Destroy(GameObject.Find("housead"));
-		BetterMonoBehaviourSingleton<GameManager>.I.GameState.SetState( GameStates.RoundCountDown );
+		GameManager.I.GameState.SetState( GameStates.RoundCountDown );
 	}
 
 
 
 	private static void UpdateGui()
 	{
-		BetterMonoBehaviourSingleton<Player>.I.CurrentPlayerVehicle.ThisT.position	    = BetterMonoBehaviourSingleton<GameStartPlayerPosition>.I.ThisT.position;
-		BetterMonoBehaviourSingleton<Player>.I.CurrentPlayerVehicle.ThisT.rotation	    = BetterMonoBehaviourSingleton<GameStartPlayerPosition>.I.ThisT.rotation;
+		Player.I.CurrentPlayerVehicle.ThisT.position	    = GameStartPlayerPosition.I.ThisT.position;
+		Player.I.CurrentPlayerVehicle.ThisT.rotation	    = GameStartPlayerPosition.I.ThisT.rotation;
 		// Clearing steerInput stops the shown vehicle from keeping a turn from earlier input.
-		BetterMonoBehaviourSingleton<Player>.I.CurrentPlayerVehicle.CControl.steerInput   = 0;
+		Player.I.CurrentPlayerVehicle.CControl.steerInput   = 0;
 	}
 
 

@@ -43,7 +43,7 @@ public class PPostRound : GuiSingleton< PPostRound >
 	{
 		// Colours the name green or red only when the highscore service exists, because
 		// ValidateUsername uses it.
-		if( BetterMonoBehaviourSingleton<BratalinAPI>.I != null ) _scoreInput.activeTextColor = ValidateUsername( _scoreInput.value ) ? Color.green : Color.red;
+		if( BratalinAPI.I != null ) _scoreInput.activeTextColor = ValidateUsername( _scoreInput.value ) ? Color.green : Color.red;
 	}
 
 
@@ -57,7 +57,7 @@ public class PPostRound : GuiSingleton< PPostRound >
 			return false;
 		}
 
-		return BetterMonoBehaviourSingleton<BratalinAPI>.I.IsValidFieldString( value );
+		return BratalinAPI.I.IsValidFieldString( value );
 	}
 
 
@@ -66,7 +66,7 @@ public class PPostRound : GuiSingleton< PPostRound >
 	{
 		if( !_doRespondToResult ) return;
 
-		BetterMonoBehaviourSingleton<GameManager>.I.GameState.SetState( GameStates.HighscoreTable );
+		GameManager.I.GameState.SetState( GameStates.HighscoreTable );
 	}
 
 
@@ -91,7 +91,7 @@ public class PPostRound : GuiSingleton< PPostRound >
 
 		_doRespondToResult	  = true;
 
-		BetterMonoBehaviourSingleton<BratalinAPI>.I.PostHighscores( new HighScore( _scoreInput.value, BetterMonoBehaviourSingleton<ScoreManager>.I.Cnt ), 1, PostHighscoresSucess, PostHighscoresFail );
+		BratalinAPI.I.PostHighscores( new HighScore( _scoreInput.value, ScoreManager.I.Cnt ), 1, PostHighscoresSucess, PostHighscoresFail );
 		_statusLabel.text   = "Posting epic score...";
 		// Widgets are hidden while the post is pending, so a second submit cannot be sent.
 		EnableHighscoreWidgets(false);
@@ -104,9 +104,9 @@ public class PPostRound : GuiSingleton< PPostRound >
 	{
 		_doRespondToResult  = false;
 
-		GuiSingleton< PPostRound >.PT.FadePanelOut( 0.1f );
+		PT.FadePanelOut( 0.1f );
 
-		BetterMonoBehaviourSingleton<GameManager>.I.GameState.SetState( GameStates.Tutorial );
+		GameManager.I.GameState.SetState( GameStates.Tutorial );
 	}
 
 
@@ -125,11 +125,11 @@ public class PPostRound : GuiSingleton< PPostRound >
 	{
 		UpdateGuiCore();
 
-		bool isLeaderboard  = BetterMonoBehaviourSingleton<GameManager>.I.GameMode == GameModes.TimeTrial;
+		bool isLeaderboard  = GameManager.I.GameMode == GameModes.TimeTrial;
 
 		if( !isLeaderboard ) _statusLabel.text = "No highscores in Free Roam!";
 		// Time Trial scores of zero or less cannot be posted.
-		if( isLeaderboard && BetterMonoBehaviourSingleton<ScoreManager>.I.Cnt <= 0 )
+		if( isLeaderboard && ScoreManager.I.Cnt <= 0 )
 		{
 			isLeaderboard	= false;
 			_statusLabel.text = "Your score is too low to post... Sorry.";
@@ -151,7 +151,7 @@ public class PPostRound : GuiSingleton< PPostRound >
 		String	strColorNormal	    = _totalDamagesLabel.color.Hex();
 		String	strColorRed	    = Color.red.Hex();
 		String  strColorGreen	    = Color.green.Hex();
-		ScoreManager scoreManager   = BetterMonoBehaviourSingleton<ScoreManager>.I;
+		ScoreManager scoreManager   = ScoreManager.I;
 
 		_totalDamagesLabel.text	    = "You totalled " + strColorRed + "$" + scoreManager.TotalRoundDamage.ToString("0.") + strColorNormal + " in damages, crashing a total of " + strColorRed + scoreManager.CrashTimes + strColorNormal + " times! You managed to park " + strColorGreen + scoreManager.ParkTimes + strColorNormal + " times, picking up " + strColorGreen + scoreManager.PickedUpPowerupTimes + strColorNormal + " powerups!";
 		_statusLabel.text   = string.Empty;
@@ -168,15 +168,15 @@ public class PPostRound : GuiSingleton< PPostRound >
 
 	private void FinishScore()
 	{
-		_postGameLabel.text = BetterMonoBehaviourSingleton<ScoreManager>.I.Cnt.ToString("0.00");
-		BetterMonoBehaviourSingleton<GameSoundsManager>.I.SetMusicSource( "Money", true, null );
+		_postGameLabel.text = ScoreManager.I.Cnt.ToString("0.00");
+		GameSoundsManager.I.SetMusicSource( "Money", true, null );
 	}
 
 
 
 	private IEnumerator CR_ShowFinalScore()
 	{
-		float amount = BetterMonoBehaviourSingleton<ScoreManager>.I.Cnt;
+		float amount = ScoreManager.I.Cnt;
 		float current = 0;
 
 		while( amount > 0.005f )
@@ -195,12 +195,12 @@ public class PPostRound : GuiSingleton< PPostRound >
 			if( postGameLabelNewText != _postGameLabel.text )
 			{
 				_postGameLabel.text = postGameLabelNewText;
-				BetterMonoBehaviourSingleton<GameSoundsManager>.I.SetMusicSource( "Money", true, null );
+				GameSoundsManager.I.SetMusicSource( "Money", true, null );
 			}
 		}
 
 		// Sets the exact score, since the count-up never adds up exactly to it.
-		_postGameLabel.text = BetterMonoBehaviourSingleton<ScoreManager>.I.Cnt.ToString( "0.00" );
+		_postGameLabel.text = ScoreManager.I.Cnt.ToString( "0.00" );
 	}
 
 

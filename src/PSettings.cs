@@ -68,14 +68,14 @@ public class PSettings : GuiSingleton<PSettings>
 			Screen.SetResolution( curRes.width, curRes.height, true, curRes.refreshRate );
 		}
 
-		if( BetterMonoBehaviourSingleton<PBlack>.I != null ) BetterMonoBehaviourSingleton<PBlack>.I.UpdatePreloaderStretch();
+		if( PBlack.I != null ) PBlack.I.UpdatePreloaderStretch();
 	}
 
 
 
 	private void Highscores()
 	{
-		BetterMonoBehaviourSingleton<GameManager>.I.GameState.SetState( GameStates.HighscoreTable );
+		GameManager.I.GameState.SetState( GameStates.HighscoreTable );
 	}
 
 

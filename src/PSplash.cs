@@ -23,7 +23,7 @@ public class PSplash : GuiSingleton<PSplash>
 
 	public void Start()
 	{
-		if( BetterMonoBehaviourSingleton<AssetsLoaded>.I != null )
+		if( AssetsLoaded.I != null )
 		{
 			enabled = false;
 			return;

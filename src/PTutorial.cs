@@ -17,7 +17,7 @@ public class PTutorial : GuiSingleton<PTutorial>
 		var normal = _tutorial.color.Hex();
 		var hilite = Color.green.Hex();
 
-		switch( BetterMonoBehaviourSingleton<GameManager>.I.GameMode )
+		switch( GameManager.I.GameMode )
 		{
 			case GameModes.TimeTrial:
 				_tutorial.text		= "Park in the " + hilite + "GREEN RECTANGLE TEN TIMES" + normal + " as " + hilite + "FAST AS YOU CAN" + normal + "!\n\nEvery time you park, the " + hilite + "TARGET LOCATION" + normal + " will " + hilite + "MOVE" + normal + " and all the cars will be " + hilite + "SHUFFLED" + normal + "!\n\nIf you " + hilite + "HIT" + normal + " anything, you will drain " + hilite + "POINTS" + normal + "!\n\nDrive into the " + hilite + "FLOATING POWERUPS" + normal + " to get temporary " + hilite + "BONUSES" + normal + "!\n\n";
@@ -40,6 +40,6 @@ public class PTutorial : GuiSingleton<PTutorial>
 	/// </summary>
 	private void GotIt()
 	{
-		BetterMonoBehaviourSingleton<GameManager>.I.GameState.SetState( GameStates.PlayerCustomization );
+		GameManager.I.GameState.SetState( GameStates.PlayerCustomization );
 	}
 }
