@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class GameManager : BetterMonoBehaviourSingleton<GameManager>
 {
-	private const int		PARKS_TO_WIN = 10;
+	public const int		PARKS_TO_WIN = 10;
 
 
 

@@ -26,11 +26,7 @@ public class PHighscoreTableScreen : GuiSingleton<PHighscoreTableScreen>
         _statusLabel.text = "Getting epic scores...";
         // Swaps any earlier table for a single placeholder row while the request is pending, so
         // old scores are not shown as current.
-        var highScores = new[]
-        {
-            new HighScore("...", 0)
-        };
-        DisplayHighscores(highScores);
+        DisplayHighscores(new[] { new HighScore("...", 0) });
     }
 
     public void Back()

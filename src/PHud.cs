@@ -89,8 +89,8 @@ public class PHud : GuiSingleton<PHud>
 
 	public void UpdateFlyCamSlider()
 	{
-		// Maps FlyCamTime onto the slider's 0..1 range; 5 units of time fill the bar.
-		_flyCamTimeSlider.value = Player.I.FlyCamTime / 5f;
+		// Maps FlyCamTime onto the slider's 0..1 range; the most fly-cam time fills the bar.
+		_flyCamTimeSlider.value = Player.I.FlyCamTime / Player.MAX_FLY_CAM_TIME;
 	}
 
 
@@ -117,8 +117,8 @@ public class PHud : GuiSingleton<PHud>
 	{
 		ScoreManager scoreManager = ScoreManager.I;
 
-		// Shows damage of the current park and parks done out of a fixed 10, e.g. "$250  3 / 10".
-		_damagesLabel.text	   = (Color.red).Hex() + "$" + scoreManager.CurrentParkDamage.ToString("0") + (Color.white).Hex() + "  " + scoreManager.ParkTimes + " / " + 10;
+		// Shows damage of the current park and parks done out of the parks to win, e.g. "$250  3 / 10".
+		_damagesLabel.text	   = Color.red.Hex() + "$" + scoreManager.CurrentParkDamage.ToString("0") + Color.white.Hex() + "  " + scoreManager.ParkTimes + " / " + GameManager.PARKS_TO_WIN;
 		// Points left for this park, clamped at zero: 250 damage gives 750, 1200 damage gives 0.
 		_thisParkLabel.text = ((1000f - scoreManager.CurrentParkDamage) > 0 ? (1000f - scoreManager.CurrentParkDamage) : 0f).ToString("0");
 	}
@@ -127,7 +127,7 @@ public class PHud : GuiSingleton<PHud>
 
 	public void UpdateFlyCamSliderColor( Color color )
 	{
-		_flyCamTimeSlider.foregroundWidget.GetComponent< UIWidget >().color = color;
+		_flyCamTimeSlider.foregroundWidget.color = color;
 	}
 
 

@@ -42,8 +42,7 @@ public class PowerUpManager : BetterMonoBehaviourSingleton<PowerUpManager>
             {
                 for (int i = RunningPowerUps.Count - 1; i >= 0; i--)
                 {
-                    PowerUp pu = RunningPowerUps[i];
-                    pu.ForceStopOnRoundEnd();
+                    RunningPowerUps[i].ForceStopOnRoundEnd();
                 }
             }
         }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class PuHalfCars : PowerUp
 {
-    public PuHalfCars() : base(new Color(1, 0, 1), 2)
+    public PuHalfCars() : base(Color.magenta, 2)
     {
     }
 

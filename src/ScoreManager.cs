@@ -19,8 +19,7 @@ public class ScoreManager : BetterMonoBehaviourSingleton<ScoreManager>
             var timeScore = 1 / GameManager.I.RoundTime;
             timeScore *= 3000000000f;
 
-            var score = Mathf.RoundToInt(timeScore - TotalRoundDamage);
-            return score;
+            return Mathf.RoundToInt(timeScore - TotalRoundDamage);
         }
     }
 

@@ -42,9 +42,9 @@ public class houseadnew : MonoBehaviour {
 		string[] arr = www.text.Split(new[] { "-vg-" }, System.StringSplitOptions.None);
 		if (arr.Length < 3) yield break;
  	    // Get banner action
-		bannerurl=arr[1].ToString();
+		bannerurl=arr[1];
         // Get banner image source
-			www = new WWW(arr[2].ToString());
+			www = new WWW(arr[2]);
 		bannerimg = new Texture2D(300, 250, TextureFormat.RGB24, false);
 		yield return www;
 		www.LoadImageIntoTexture(bannerimg);
@@ -52,11 +52,9 @@ public class houseadnew : MonoBehaviour {
 
 	
 		                         print("start "+Screen.width);
-								float ratioscale =1f;
 
 								newObjectWidth = bwidth;
 								newObjectHeight = bheight;
-								Vector3 scale = new Vector3(Screen.width/800,Screen.height/600,1);
 
 	
 		loadedinfo = true;

@@ -117,6 +117,7 @@ namespace UnityEngine
 		public static Color white { get { return new Color( 1, 1, 1 ); } }
 		public static Color yellow { get { return new Color( 1, 1, 0 ); } }
 		public static Color cyan { get { return new Color( 0, 1, 1 ); } }
+		public static Color magenta { get { return new Color( 1, 0, 1 ); } }
 
 		public static Color Lerp( Color a, Color b, float t )
 		{
