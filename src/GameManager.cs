@@ -45,7 +45,7 @@ public class GameManager : BetterMonoBehaviourSingleton<GameManager>
 	{
 		ParkingChecker.I.Parked		+= OnParked;
 		// There are no highscores in Free Roam.
-		PSettings.I.ShowHighscoreLabel	 = GameMode == GameModes.TimeTrial;
+		PSettings.I.ShowHighscoreButton	 = GameMode == GameModes.TimeTrial;
 
 		foreach( ILoadable loadable in FindObjectsOfType<MonoBehaviour>().OfType<ILoadable>() )
 		{

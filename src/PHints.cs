@@ -17,7 +17,7 @@ public class PHints : GuiSingleton<PHints>
 	/// Pending timer that shows a general remark after a random delay; cancelled whenever a themed
 	/// remark takes over.
 	/// </summary>
-	private BetterCoroutine		_bcShowAllHintAfterTime;
+	private BetterCoroutine		_bcShowGeneralHintAfterTime;
 	/// <summary>
 	/// The remark currently on screen; while it runs, further requests are dropped rather than
 	/// queued.
@@ -115,8 +115,8 @@ public class PHints : GuiSingleton<PHints>
 		"I… can’t believe I actually did that!",
 		"Go me!",
 		"Yay!",
-		"" + NAME_STRING + " was wrong, I can drive!",
-		""+ NAME_STRING + ", I told you I could!",
+		NAME_STRING + " was wrong, I can drive!",
+		NAME_STRING + ", I told you I could!",
 		"Suck on that, parking space!",
 		"Woop!",
 		"Like a glove!",
@@ -175,7 +175,7 @@ public class PHints : GuiSingleton<PHints>
 			}
 			else
 			{
-				if( BetterCoroutineManager.BcIsRunning( _bcShowAllHintAfterTime ) ) _bcShowAllHintAfterTime.Stop( false );
+				if( BetterCoroutineManager.BcIsRunning( _bcShowGeneralHintAfterTime ) ) _bcShowGeneralHintAfterTime.Stop( false );
 
 				PT.FadePanelOut( 0.1f );
 			}
@@ -188,7 +188,7 @@ public class PHints : GuiSingleton<PHints>
 	{
 		// Random.Range with ints excludes the upper bound, so the delay is a whole number of
 		// seconds from 1 to 7.
-		BetterCoroutineManager.Begin( ref _bcShowAllHintAfterTime, CR_ShowGeneralHintAfterWhile( Random.Range( 1, 8 ) ), this, "Show Hint" );
+		BetterCoroutineManager.Begin( ref _bcShowGeneralHintAfterTime, CR_ShowGeneralHintAfterWhile( Random.Range( 1, 8 ) ), this, "Show Hint" );
 	}
 
 
@@ -231,7 +231,7 @@ public class PHints : GuiSingleton<PHints>
 		if( !ShowHints || BetterCoroutineManager.BcIsRunning( _bcShowHint ) ) return;
 		// Cancel the idle timer so a general remark cannot fire on top of this one; it is re-armed
 		// when this remark finishes.
-		if( BetterCoroutineManager.BcIsRunning( _bcShowAllHintAfterTime ) ) _bcShowAllHintAfterTime.Stop( false );
+		if( BetterCoroutineManager.BcIsRunning( _bcShowGeneralHintAfterTime ) ) _bcShowGeneralHintAfterTime.Stop( false );
 
 		// The completion callback re-arms the idle timer, keeping a steady cycle of remarks while
 		// hints stay on.
@@ -240,9 +240,9 @@ public class PHints : GuiSingleton<PHints>
 
 
 
-	private System.Collections.IEnumerator CR_ShowGeneralHintAfterWhile( int range )
+	private System.Collections.IEnumerator CR_ShowGeneralHintAfterWhile( int seconds )
 	{
-		yield return new WaitForSeconds( range );
+		yield return new WaitForSeconds( seconds );
 
 		ShowHintGeneral();
 	}

@@ -16,7 +16,7 @@ public class PSettings : GuiSingleton<PSettings>
 	private UILabel		_volumeSliderLabel;
 	[SerializeField]
 	private UIWidget	 _highscoreButton;
-	private bool		_showHighscoreLabel;
+	private bool		_showHighscoreButton;
 
 
 
@@ -41,14 +41,14 @@ public class PSettings : GuiSingleton<PSettings>
 
 
 
-	public bool ShowHighscoreLabel
+	public bool ShowHighscoreButton
 	{
-		get { return _showHighscoreLabel; }
+		get { return _showHighscoreButton; }
 		set
 		{
-			_showHighscoreLabel = value;
+			_showHighscoreButton = value;
 
-			_highscoreButton.gameObject.SetActive( _showHighscoreLabel );
+			_highscoreButton.gameObject.SetActive( _showHighscoreButton );
 		}
 	}
 

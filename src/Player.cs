@@ -50,7 +50,7 @@ public class Player : BetterMonoBehaviourSingleton<Player>, ILoadable, IResettab
     public void Reset()
     {
         InFlyCam = false;
-        foreach (var x in Vehicles) x.Reset();
+        foreach (var vehicle in Vehicles) vehicle.Reset();
         FlyCamTime = MAX_FLY_CAM_TIME;
     }
 

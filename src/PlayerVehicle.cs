@@ -83,13 +83,13 @@ public class PlayerVehicle : BetterMonoBehaviour
     {
         // The collider's layer becomes a one-bit mask, so 2048 matches layer 11 and 4096 matches
         // layer 12. Layer 11 hits count their relative speed times 2, layer 12 hits times 1.2.
-        int myLayer = 1 << c.collider.gameObject.layer;
-        if ((myLayer & 2048) > 0)
+        int layerMask = 1 << c.collider.gameObject.layer;
+        if ((layerMask & 2048) > 0)
         {
             ScoreManager.I.CrashTimes++;
             GameManager.I.OnCollide(c.relativeVelocity.magnitude * 2);
         }
-        else if ((myLayer & 4096) > 0)
+        else if ((layerMask & 4096) > 0)
         {
             ScoreManager.I.CrashTimes++;
             GameManager.I.OnCollide(c.relativeVelocity.magnitude * 1.2f);

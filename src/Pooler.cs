@@ -13,13 +13,13 @@ public static class Pooler<T> where T : MonoBehaviour
 
     public static T Get()
     {
-        T vehicle = null;
+        T item = null;
         while (Pooled.Count > 0)
         {
-            vehicle = Pooled.Dequeue();
-            if (vehicle != null) break;
+            item = Pooled.Dequeue();
+            if (item != null) break;
         }
-        return vehicle;
+        return item;
     }
 
     public static void Pool(T t)
@@ -42,13 +42,13 @@ public static class PoolerComponent<T> where T : MonoBehaviour
 
     public static T Get()
     {
-        T vehicle = null;
+        T item = null;
         while (Pooled.Count > 0)
         {
-            vehicle = Pooled.Dequeue();
-            if (vehicle != null) break;
+            item = Pooled.Dequeue();
+            if (item != null) break;
         }
-        return vehicle;
+        return item;
     }
 
     public static void Pool(T t)

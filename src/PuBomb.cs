@@ -14,15 +14,15 @@ public class PuBomb : PowerUp
     protected override IEnumerator CR_Run()
     {
         // Vehicles are bombed one at a time, 0.1 s apart, skipping inactive ones.
-        foreach (var pair in from tArray in VehicleSorter.I.AllVehicles.Values
-                             from pair in tArray
-                             select pair)
+        foreach (var vehicle in from vehicles in VehicleSorter.I.AllVehicles.Values
+                             from parkedVehicle in vehicles
+                             select parkedVehicle)
         {
-            if (!pair.VehicleT.gameObject.activeSelf)
+            if (!vehicle.VehicleT.gameObject.activeSelf)
             {
                 continue;
             }
-            PowerUpManager.I.StartCoroutine(CR_BombCar(pair.VehicleT));
+            PowerUpManager.I.StartCoroutine(CR_BombCar(vehicle.VehicleT));
             yield return new WaitForSeconds(BOMB_WAIT);
         }
     }

@@ -8,9 +8,9 @@ public class more_games : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		Camera ca = GameObject.Find("UICamera").camera;
+		Camera uiCamera = GameObject.Find("UICamera").camera;
 		RaycastHit hit;
-		Ray ray = ca.ScreenPointToRay(Input.mousePosition);
+		Ray ray = uiCamera.ScreenPointToRay(Input.mousePosition);
 		if(Input.GetMouseButtonDown(0)){
 			if (Physics.Raycast (ray, out hit)) {
 				if(hit.transform.name=="more_btn"){
